@@ -160,11 +160,6 @@ namespace UnityEngine
 			Active.ReportProgress(achievementID, progress, callback);
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) => Console.WriteLine(message);
-	}
-
 	public sealed class ExecuteInEditMode : Attribute { }
 	public sealed class RequireComponent : Attribute { public RequireComponent(Type requiredComponent) { } }
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
