@@ -97,8 +97,8 @@ namespace UnityEngine
 			aDestruir.Clear();
 			foreach (var g in lista)
 			{
-				g.destruido = true;
 				foreach (var b in g.componentes.OfType<MonoBehaviour>()) Enviar(b, "OnDestroy");
+				g.destruido = true;
 				objetos.Remove(g);
 				g.transform.parent?.hijos.Remove(g.transform);
 			}
