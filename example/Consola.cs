@@ -30,9 +30,9 @@ public static class Consola
 		switch (p.FirstOrDefault())
 		{
 			case "press" when p.Length > 2:
-				var objeto = GameObject.Find(string.Join(" ", p.Skip(1).SkipLast(1)));
-				if (objeto == null) Console.WriteLine("no active object " + string.Join(" ", p.Skip(1).SkipLast(1)));
-				else objeto.SendMessage(p.Last());
+				string nombre = string.Join(" ", p.Skip(1).SkipLast(1));
+				if (GameObject.Find(nombre) is GameObject objeto) objeto.SendMessage(p.Last());
+				else Console.WriteLine("no active object " + nombre);
 				break;
 			case "tap" when p.Length == 3 && float.TryParse(p[1], out float x) && float.TryParse(p[2], out float y):
 				Tocar(new Vector2(x, y));

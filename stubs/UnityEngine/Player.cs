@@ -15,8 +15,8 @@ namespace UnityEngine
 		public static bool Quitting;
 
 		static readonly List<GameObject> objetos = new List<GameObject>();
-		static readonly List<(MonoBehaviour b, string metodo, float t)> invocaciones = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(GameObject g, float t)> retrasados = new List<(GameObject, float)>();
+		static readonly List<((MonoBehaviour b, string metodo) x, float t)> invocaciones = new List<((MonoBehaviour, string), float)>();
+		static readonly List<(GameObject x, float t)> retrasados = new List<(GameObject, float)>();
 		static readonly List<GameObject> aDestruir = new List<GameObject>();
 		static Touch? toque;
 		static KeyCode? tecla;
@@ -57,22 +57,8 @@ namespace UnityEngine
 			toque = null; tecla = null;
 			foreach (var b in Activos().Where(b => !b.iniciado)) { b.iniciado = true; Enviar(b, "Start"); }
 			foreach (var b in Activos()) Enviar(b, "Update");
-			for (int i = 0; i < invocaciones.Count; i++)
-			{
-				var (b, metodo, t) = invocaciones[i];
-				invocaciones[i] = (b, metodo, t - Time.deltaTime);
-				if (t - Time.deltaTime > 0) continue;
-				invocaciones.RemoveAt(i--);
-				if (!b.gameObject.destruido) Enviar(b, metodo);
-			}
-			for (int i = 0; i < retrasados.Count; i++)
-			{
-				var (g, t) = retrasados[i];
-				retrasados[i] = (g, t - Time.deltaTime);
-				if (t - Time.deltaTime > 0) continue;
-				retrasados.RemoveAt(i--);
-				aDestruir.Add(g);
-			}
+			foreach (var (b, metodo) in Vencidos(invocaciones)) Enviar(b, metodo);
+			aDestruir.AddRange(Vencidos(retrasados));
 			foreach (var b in Activos()) Enviar(b, "LateUpdate");
 			DestruirPendientes();
 			if (escenaPendiente != null) Cargar();
@@ -102,13 +88,12 @@ namespace UnityEngine
 				objetos.Remove(g);
 				g.transform.parent?.hijos.Remove(g.transform);
 			}
-			invocaciones.RemoveAll(i => i.b.gameObject.destruido);
-			retrasados.RemoveAll(r => r.g.destruido);
+			invocaciones.RemoveAll(i => i.x.b.gameObject.destruido);
+			retrasados.RemoveAll(r => r.x.destruido);
 		}
 
 		internal static void Destruir(Object obj, float t)
 		{
-			if (obj is Component c) { c.gameObject.componentes.Remove(c); return; }
 			if (t > 0) retrasados.Add(((GameObject)obj, t));
 			else aDestruir.Add((GameObject)obj);
 		}
@@ -118,7 +103,19 @@ namespace UnityEngine
 			if (Metodo(b, metodo, 0) == null)
 				Console.Error.WriteLine($"Trying to Invoke method: {b.GetType().Name}.{metodo} couldn't be called.");
 			else
-				invocaciones.Add((b, metodo, t));
+				invocaciones.Add(((b, metodo), t));
+		}
+
+		// Counts scaled time down and takes out what is due, so that what a due call schedules waits a frame.
+		static List<T> Vencidos<T>(List<(T x, float t)> lista)
+		{
+			var vencidos = new List<T>();
+			for (int i = 0; i < lista.Count; i++)
+			{
+				lista[i] = (lista[i].x, lista[i].t - Time.deltaTime);
+				if (lista[i].t <= 0) { vencidos.Add(lista[i].x); lista.RemoveAt(i--); }
+			}
+			return vencidos;
 		}
 
 		internal static void Agregar(GameObject g) => objetos.Add(g);
