@@ -104,17 +104,17 @@ public class BossControl : MonoBehaviour
                     // A z value of 0 selects case 0 in MovimientoBoss, which moves along -right.
                     // The x of -1 in the other cases only mirrors the sprite.
                     transform.localScale = new Vector3(1, 1, 0);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     break;
                 case 2:
                     transform.position = new Vector3(-14f, 1, -3);
                     transform.localScale = new Vector3(-1, 1, 1);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     break;
                 case 3:
                     transform.position = new Vector3(-12f, 7, -3);
                     transform.localScale = new Vector3(-1, 1, 2);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     // Rotation is reset first so the ±30° tilt is absolute rather than added to
                     // the previous spawn's tilt.
                     transform.Rotate(new Vector3(0, 0, -30));
@@ -122,19 +122,19 @@ public class BossControl : MonoBehaviour
                 case 4:
                     transform.position = new Vector3(12f, -7, -3);
                     transform.localScale = new Vector3(1, 1, 3);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     transform.Rotate(new Vector3(0, 0, -30));
                     break;
                 case 5:
                     transform.position = new Vector3(12f, 7, -3);
                     transform.localScale = new Vector3(1, 1, 4);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     transform.Rotate(new Vector3(0, 0, 30));
                     break;
                 case 6:
                     transform.position = new Vector3(-12f, -7, -3);
                     transform.localScale = new Vector3(-1, 1, 5);
-                    transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    transform.localRotation = Quaternion.identity;
                     transform.Rotate(new Vector3(0, 0, 30));
                     break;
             }

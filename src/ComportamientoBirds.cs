@@ -124,12 +124,12 @@ public class ComportamientoBirds : MonoBehaviour
             if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(WorldPoint))
             {
                 animator.SetBool("Muerto", true);
-                // Every landed tap makes all birds spawned later faster, because this is a shared
-                // static value.
-                Nivel.VelocidadDeLosPajaros += Nivel.IncrementoDeVelocidad;
                 if (SumaPuntuacion == false)
                 {
                     SumaPuntuacion = true;         
+                    // Every killed bird makes all birds spawned later faster, because this is a
+                    // shared static value.
+                    Nivel.VelocidadDeLosPajaros += Nivel.IncrementoDeVelocidad;
                     Nivel.PuntuacionDelNivel += Puntuacion;
                     if (PlayerPrefs.GetString("EfectosDeSonido") == "true")
                     {

@@ -617,7 +617,8 @@ public class ControlBotonesElegirMenu : MonoBehaviour
     public void CargarNivel()
     {
         // Invoke finds the method by name, so NivelACargar must always match a method of this
-        // class exactly.
+        // class exactly. A pending call for an earlier button is cancelled, so the last tap wins.
+        CancelInvoke();
         Invoke(NivelACargar, 0.6f);
     }
 }

@@ -16,7 +16,8 @@ public class ControlBotonesMenu : MonoBehaviour {
 	
 	void CargarNivel () {
 		// Invoke looks the method up by the string name, so NivelACargar must always equal one of
-		// this class's method names.
+		// this class's method names. A pending call for an earlier button is cancelled first.
+		CancelInvoke ();
 		Invoke (NivelACargar,0.3f);
 	}
 	void Start  (){

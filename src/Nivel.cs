@@ -122,9 +122,10 @@ public class Nivel : MonoBehaviour {
 			TiempoComprobacion -= Time.deltaTime;
 			if (TiempoComprobacion <= 0){		
 				Jefe ();
-				// This needs the boss object present this frame. It is created by Instantiate in
-				// Jefe just before.
-				bosscontrol = GameObject.FindGameObjectWithTag ("Boss").GetComponent<BossControl>();
+				// The boss is there from Jefe's Instantiate until it dies; once it is dead, or when the
+				// level ended before it came, there is none to look up.
+				if (GameObject.FindGameObjectWithTag ("Boss") != null)
+					bosscontrol = GameObject.FindGameObjectWithTag ("Boss").GetComponent<BossControl>();
 			}
 		}
 		//Funcion para que el boss quite puntos
@@ -208,6 +209,8 @@ public class Nivel : MonoBehaviour {
 	
 	//Reinicio de nivel
 	public void botonReload() {
+		// As in VolverAMenu, time is reset first so that the delayed reload runs from the pause panel.
+		Time.timeScale =1;
 		if (NivelACargar != "botonReload") {
 			NivelACargar = "botonReload";	
 			CargarNivel();}
@@ -220,6 +223,7 @@ public class Nivel : MonoBehaviour {
 	}
 	//Conectar carga de nivel
 	void CargarNivel () {
+		CancelInvoke ();
 		Invoke (NivelACargar,0.6f);
 	}
 

@@ -16,6 +16,7 @@ public abstract class Partida
 		Consola.Iniciar();
 		UnityEngine.Random.InitState(1);
 		Console.SetOut(salida);
+		Console.SetError(salida);
 	}
 
 	protected static void Run(params string[] lineas)

@@ -26,6 +26,8 @@ public class Trabajos : Partida
 		Assert.Equal("AcercaDe", Application.loadedLevelName);
 		Run("press Control_Botones botonAtras", "wait 1");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Run("press Control_Botones botonPlay", "press Control_Botones botonInformacion", "wait 1");
+		Assert.Equal("AcercaDe", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -89,7 +91,7 @@ public class Trabajos : Partida
 	{
 		EntrarNivel(1);
 		Assert.Equal((1, 50), (PlayerPrefs.GetInt("Nivel"), ControlBotonesElegirMenu.PajarosMaximos));
-		Run("press ControlNivel VolverAMenu", "wait 1.5", "press Control_Botones botonAtras", "wait 1");
+		Run("press ControlNivel VolverAMenu", "wait 1.5", "press Control_Botones Nivel1", "press Control_Botones botonAtras", "wait 1.5");
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
@@ -170,6 +172,12 @@ public class Trabajos : Partida
 		Nivel.PuntuacionDelNivel = 7;
 		Run("press ControlNivel botonReload", "wait 1.5");
 		Assert.Equal(("Nivel1", 0), (Application.loadedLevelName, Nivel.PuntuacionDelNivel));
+		Nivel.PuntuacionDelNivel = 7;
+		Run("press ControlNivel Pause", "press ControlNivel botonReload", "wait 1.5");
+		Assert.Equal((0, 1f), (Nivel.PuntuacionDelNivel, Time.timeScale));
+		Run("press ControlNivel botonReload", "press ControlNivel VolverAMenu", "wait 1.5");
+		Assert.Equal("ElegirNivel", Application.loadedLevelName);
+		Run("press Control_Botones Nivel1", "wait 1.5");
 		PlayerPrefs.SetInt("Nivel1", 48);
 		Run("press ControlNivel SiguienteNivel", "wait 1.5");
 		Assert.Equal("Nivel2", Application.loadedLevelName);
@@ -218,6 +226,7 @@ public class Trabajos : Partida
 		Assert.Null(Obj("Boss(Clone)"));
 		Assert.True(Imagen("NivelCompletado").enabled);
 		Assert.InRange(Nivel.PuntuacionDelNivel, 970, 990);
+		Assert.DoesNotContain("NullReferenceException", salida.ToString());
 	}
 
 	[Fact]

@@ -86,6 +86,7 @@ namespace UnityEngine
 		internal bool iniciado;
 
 		public void Invoke(string methodName, float time) => Player.Programar(this, methodName, time);
+		public void CancelInvoke() => Player.Cancelar(this);
 		public static void print(object message) => Console.WriteLine(message);
 	}
 

@@ -106,6 +106,8 @@ namespace UnityEngine
 				invocaciones.Add(((b, metodo), t));
 		}
 
+		internal static void Cancelar(MonoBehaviour b) => invocaciones.RemoveAll(i => i.x.b == b);
+
 		// Counts scaled time down and takes out what is due, so that what a due call schedules waits a frame.
 		static List<T> Vencidos<T>(List<(T x, float t)> lista)
 		{
