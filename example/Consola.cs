@@ -37,8 +37,8 @@ public static class Consola
 			case "tap" when p.Length == 3 && float.TryParse(p[1], out float x) && float.TryParse(p[2], out float y):
 				Tocar(new Vector2(x, y));
 				break;
-			case "tap" when GameObject.Find(resto) != null:
-				Tocar(Camera.main.WorldToScreenPoint(GameObject.Find(resto).transform.position));
+			case "tap" when GameObject.Find(resto) is GameObject blanco:
+				Tocar(Camera.main.WorldToScreenPoint(blanco.transform.position));
 				break;
 			case "swipe" when resto == "left" || resto == "right":
 				float desde = resto == "left" ? 0.75f : 0.25f, hasta = 1f - desde;

@@ -124,8 +124,9 @@ public class Nivel : MonoBehaviour {
 				Jefe ();
 				// The boss is there from Jefe's Instantiate until it dies; once it is dead, or when the
 				// level ended before it came, there is none to look up.
-				if (GameObject.FindGameObjectWithTag ("Boss") != null)
-					bosscontrol = GameObject.FindGameObjectWithTag ("Boss").GetComponent<BossControl>();
+				GameObject jefe = GameObject.FindGameObjectWithTag ("Boss");
+				if (jefe != null)
+					bosscontrol = jefe.GetComponent<BossControl>();
 			}
 		}
 		//Funcion para que el boss quite puntos
