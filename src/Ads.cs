@@ -17,7 +17,7 @@ public class Ads : MonoBehaviour {
     // Update is called once per frame
     private static int publicidad = 2;
 	void Update () 
-	{//Al dejar de jugar mostramos un pequeÃ±o anuncio entre pantallas
+	{//Al dejar de jugar mostramos un pequeño anuncio entre pantallas
         if (publicidad <=0)
         {
             ShowInterstitial();
