@@ -66,7 +66,7 @@ public static class Escenas
 	static void Nivel(int n)
 	{
 		int pajaros = n == 33 ? 1600 : 50 + 5 * ((n - 1) / 2);
-		var aves = Aves.Select(Ave).ToArray().Skip(4 * Math.Min((n - 1) / 8, 3)).Take(4).ToArray();
+		var aves = Aves.Skip(4 * Math.Min((n - 1) / 8, 3)).Take(4).Select(Ave).ToArray();
 		var control = Obj("ControlNivel", 0, 0);
 		var nivel = control.AddComponent<Nivel>();
 		control.AddComponent<ControlBotonesElegirMenu>();
